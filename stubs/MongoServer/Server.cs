@@ -183,7 +183,8 @@ namespace MongoServer
                         case "insert":
                             return Insert(ns, command["documents"].AsBsonArray);
                         case "find":
-                            var found = Collection(ns).Where(d => Matches(d, command.GetValue("filter", new BsonDocument()).AsBsonDocument));
+                            var filter = command.GetValue("filter", new BsonDocument()).AsBsonDocument;
+                            var found = Collection(ns).Where(d => Matches(d, filter));
                             var limit = command.GetValue("limit", 0).ToInt32();
                             return Cursor(ns, limit > 0 ? found.Take(limit) : found);
                         case "aggregate":
@@ -236,19 +237,19 @@ namespace MongoServer
         private BsonDocument Update(string ns, BsonArray updates)
         {
             var n = 0;
+            var collection = Collection(ns);
             foreach (BsonDocument update in updates)
             {
                 var replacement = update["u"].AsBsonDocument;
                 var option = replacement.Names.FirstOrDefault(k => k.StartsWith("$"))
                              ?? (update.GetValue("upsert", false).ToBoolean() ? "upsert" : null);
                 if (option != null) throw new NotSupportedException($"unsupported update operator: '{option}'");
-                var collection = Collection(ns);
                 var i = collection.FindIndex(d => Matches(d, update["q"].AsBsonDocument));
                 if (i < 0) continue;
                 collection[i] = new BsonDocument("_id", collection[i]["_id"]).Merge(replacement);
                 n++;
             }
-            Save(ns);
+            if (n > 0) Save(ns);
             return new BsonDocument { { "n", n }, { "nModified", n }, { "ok", 1 } };
         }
 
