@@ -14,14 +14,16 @@ namespace Evrifen.Service.Utilities
         public static void MakeFtpDir(string ftpAddress, string login, string password, string ftpProxy = null)
         {
             Uri fileAddress = new Uri(ftpAddress);
-            string str = $@"ftp://{fileAddress.Host}";
+            string str = $@"ftp://{fileAddress.Authority}";
             // Segments starts with the root "/", which is skipped so that no request is sent for
             // the server root.
             foreach (var segment in fileAddress.Segments.Skip(1))
             {
                 try
                 {
-                    str = str + @"/" + segment;
+                    // A segment ends with "/", which is trimmed so that the next level is not
+                    // joined with a doubled slash.
+                    str = str + @"/" + segment.TrimEnd('/');
                     FtpWebRequest reqFtp;
                     reqFtp = (FtpWebRequest)WebRequest.Create(str);
                     reqFtp.Method = WebRequestMethods.Ftp.MakeDirectory;
