@@ -1,3 +1,5 @@
+using System;
+using System.Diagnostics;
 using Microsoft.AspNet.Identity;
 
 namespace Evrifen.Service.Utilities.Email.Service
@@ -17,8 +19,9 @@ namespace Evrifen.Service.Utilities.Email.Service
         }
 
         /// <summary>
-        /// The return type is void, so callers cannot await the send or see its errors. The method
-        /// returns at the first await, before delivery finishes.
+        /// The return type is void, so callers cannot await the send or see its errors: a failed
+        /// send is traced, not thrown. The method returns at the first await, before delivery
+        /// finishes.
         /// </summary>
         public async void SendEmail(string destination, string subject, string body)
         {
@@ -31,7 +34,15 @@ namespace Evrifen.Service.Utilities.Email.Service
 
             };
 
-            await _emailService.SendAsync(message);
+            try
+            {
+                await _emailService.SendAsync(message);
+            }
+            catch (Exception e)
+            {
+                // An exception left to escape an async void method would end the process.
+                Trace.TraceError($"Failed to send the e-mail to {destination}: {e.Message}");
+            }
         }
         
     }
