@@ -22,17 +22,30 @@ namespace Evrifen.Tests
         }
 
         [Fact]
+        public void SendEmailToABadAddressThrowsNothing()
+        {
+            if (Directory.Exists("mail")) Directory.Delete("mail", true);
+
+            EmailSendManager.Instance.SendEmail("viewer", "Show cancelled", "The show is cancelled");
+
+            Assert.False(Directory.Exists("mail") && Directory.GetFiles("mail").Length > 0);
+        }
+
+        [Fact]
         public void MakeFtpDirCreatesEveryLevel()
         {
             var root = Directory.CreateTempSubdirectory("ftp").FullName;
-            using (var server = Processes.Start("/usr/bin/python3", $"-m pyftpdlib -i 127.0.0.1 -p 21 -w -d {root} -u evrifen -P secret"))
+            string log;
+            using (var server = Processes.Start("/usr/bin/python3", $"-m pyftpdlib -D -i 127.0.0.1 -p 21 -w -d {root} -u evrifen -P secret"))
             {
                 Processes.WaitForPort(21);
                 FtpTools.MakeFtpDir("ftp://127.0.0.1/a/b/c/", "evrifen", "secret");
                 server.Kill();
+                log = server.StandardError.ReadToEnd();
             }
 
             Assert.True(Directory.Exists(Path.Combine(root, "a", "b", "c")));
+            Assert.Contains("<- MKD a/b/c", log);
         }
     }
 }
