@@ -22,7 +22,7 @@ namespace Evrifen.Classifers.TextToTags
         {
             if (movies == null) throw new ArgumentNullException("movies");
 
-            var abannir = new List<string> { "musique", "temps", "mode", "folie" };
+            var bannedWords = new List<string> { "musique", "temps", "mode", "folie" };
             List<string> allTags = MongoContext.Instance.ContributionMoviesProviderCollectionFactory.GetAllTags();
 
             Parallel.ForEach(movies.Select((o,i) => new { obj = o, ind = i }), movie =>
@@ -39,10 +39,10 @@ namespace Evrifen.Classifers.TextToTags
                             .ToList();
                         if (!commentators.Any()) return;
 
-                        commentators.ForEach(commentetor =>
+                        commentators.ForEach(commentator =>
                             {
                                 //On recupere le commentaire relatif à ce film
-                                IEnumerable<EntityCritics> comments = commentetor.Critics.Where(a => a.MovieLink == movie.obj.Link);
+                                IEnumerable<EntityCritics> comments = commentator.Critics.Where(a => a.MovieLink == movie.obj.Link);
 
                                 //On cherche les tags dans les commentaires!
                                 comments.ForEach(comment => allTags.ForEach(tag =>
@@ -64,7 +64,7 @@ namespace Evrifen.Classifers.TextToTags
                         result.ForEach(item =>
                             {
                                 // Banned words are compared exactly, with no case folding.
-                                if (abannir.Any(a => a == item.Key)) return;
+                                if (bannedWords.Any(a => a == item.Key)) return;
 
 
                                 // A tag must match in at least four comments to be kept; a count
