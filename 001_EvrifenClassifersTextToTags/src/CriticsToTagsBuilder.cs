@@ -25,7 +25,7 @@ namespace Evrifen.Classifers.TextToTags
             var bannedWords = new List<string> { "musique", "temps", "mode", "folie" };
             List<string> allTags = MongoContext.Instance.ContributionMoviesProviderCollectionFactory.GetAllTags();
 
-            Parallel.ForEach(movies.Select((o,i) => new { obj = o, ind = i }), movie =>
+            Parallel.ForEach(movies, movie =>
                 {
                     try
                     {
@@ -35,14 +35,14 @@ namespace Evrifen.Classifers.TextToTags
                         // On récupere tous les commentaires pour la Movies movie 
                         var commentators = MongoContext.Instance.CommentatorCollectionFactory
                             .GetCollectionQuery()
-                            .Where(a => a.Critics.Any(b => b.MovieLink == movie.obj.Link))
+                            .Where(a => a.Critics.Any(b => b.MovieLink == movie.Link))
                             .ToList();
                         if (!commentators.Any()) return;
 
                         commentators.ForEach(commentator =>
                             {
                                 //On recupere le commentaire relatif à ce film
-                                IEnumerable<EntityCritics> comments = commentator.Critics.Where(a => a.MovieLink == movie.obj.Link);
+                                IEnumerable<EntityCritics> comments = commentator.Critics.Where(a => a.MovieLink == movie.Link);
 
                                 //On cherche les tags dans les commentaires!
                                 comments.ForEach(comment => allTags.ForEach(tag =>
@@ -71,29 +71,29 @@ namespace Evrifen.Classifers.TextToTags
                                 // of 3 is dropped.
                                 if (item.Value <= 3) return;
 
-                                if (movie.obj.DeepTags == null)
-                                    movie.obj.DeepTags = new List<DeepTags>();
+                                if (movie.DeepTags == null)
+                                    movie.DeepTags = new List<DeepTags>();
                                 updated = true;
                                 // An existing tag's count is replaced by the new count, not added
                                 // to it.
-                                if (movie.obj.DeepTags.Any(a => a.Label == item.Key))
+                                if (movie.DeepTags.Any(a => a.Label == item.Key))
                                 {
-                                    DeepTags tag = movie.obj.DeepTags.First(a => a.Label == item.Key);
+                                    DeepTags tag = movie.DeepTags.First(a => a.Label == item.Key);
                                     tag.CountIteration = item.Value;
                                 }
                                 else
-                                    movie.obj.DeepTags.Add(new DeepTags { Label = item.Key, CountIteration = item.Value });
+                                    movie.DeepTags.Add(new DeepTags { Label = item.Key, CountIteration = item.Value });
                             });
 
                         // Nothing is saved or logged unless at least one tag passed the filters.
                         if(!updated) return;
 
-                        Logger.Info(string.Format("movie - {0} - tags : {1}", movie.obj, movie.obj.DeepTags.Count));
+                        Logger.Info(string.Format("movie - {0} - tags : {1}", movie, movie.DeepTags.Count));
 
                         var batchUpdater = new MovieBatchUpdater();
                         // The cast throws if the movie is not a Film. The catch below logs it, and
                         // the other movies carry on.
-                        batchUpdater.Update((Film)movie.obj);
+                        batchUpdater.Update((Film)movie);
                     }
                     catch (Exception ex)
                     {
