@@ -11,8 +11,7 @@ namespace Evrifen.Service.Utilities.Emails
             // This check is done in both places, so null and empty fail before any regex runs.
             if (Utility.IsNullOrEmpty(email)) return false;
             var address = new EmailAddressValidator(email);
-            var val = address.IsValidEmail();
-            return val;
+            return address.IsValidEmail();
         }
     }
 }
