@@ -14,7 +14,7 @@ namespace Evrifen.Service.Utilities
         public static void MakeFtpDir(string ftpAddress, string login, string password, string ftpProxy = null)
         {
             Uri fileAddress = new Uri(ftpAddress);
-            string str = $@"ftp://{fileAddress.Authority}";
+            string levelAddress = $@"ftp://{fileAddress.Authority}";
             // Segments starts with the root "/", which is skipped so that no request is sent for
             // the server root.
             foreach (var segment in fileAddress.Segments.Skip(1))
@@ -23,9 +23,8 @@ namespace Evrifen.Service.Utilities
                 {
                     // A segment ends with "/", which is trimmed so that the next level is not
                     // joined with a doubled slash.
-                    str = str + @"/" + segment.TrimEnd('/');
-                    FtpWebRequest reqFtp;
-                    reqFtp = (FtpWebRequest)WebRequest.Create(str);
+                    levelAddress = levelAddress + @"/" + segment.TrimEnd('/');
+                    var reqFtp = (FtpWebRequest)WebRequest.Create(levelAddress);
                     reqFtp.Method = WebRequestMethods.Ftp.MakeDirectory;
                     reqFtp.UseBinary = true;
                     reqFtp.Credentials = new NetworkCredential(login, password);
