@@ -232,10 +232,7 @@ namespace Evrifen.Service.Utilities.Exceptions
         {
         }
 
-        /// <summary>
-        /// The parameter is shown in the message as the series id.
-        /// </summary>
-        public SeriesNotExistException(string userId) : base($"Series with id {userId} doesn't exist")
+        public SeriesNotExistException(string seriesId) : base($"Series with id {seriesId} doesn't exist")
         {
         }
     }
