@@ -33,7 +33,7 @@ namespace Evrifen.Service.Utilities.Resources
         /// Built on RssProviderDirecty, not Racine, so it lives under RssProviderLogos/.
         /// </summary>
         public static readonly string AllocineLogo =
-            $"{ImagesResources.RssProviderDirecty}allocine.png";
+            $"{RssProviderDirecty}allocine.png";
 
         /// <summary>
         /// From here on the fields are neither const nor readonly, so any code in the process can
